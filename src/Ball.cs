@@ -137,15 +137,6 @@ public class Ball : MonoBehaviour {
 			auxSound = false;
 		}
 		
-		// This matches every frame while Score stays on a multiple of 50, so the colour sound and
-		// the reset repeat until Score changes.
-		if (Score % 50 == 0 && Score > 5) {
-			Sounds.playColor = true;
-
-			Tranzistor = 0.0f;
-
-		}
-
 		// colorchangeint moves in steps of 50 (50, 100, ...), so this fires once per threshold
 		// even when a diamond jumps over the exact value.
 		if (Score >= colorchangeint) {
