@@ -280,15 +280,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void MenuDropsAwayInPlay() {
-		Open();
-		Program.Command("tap 240 200");
-		Program.Command("wait 0.5");
-		Assert.True(Find<Buttonsmenu>().transform.position.y < -10);
-	}
-
-	[Fact]
-	public void RemoveAdsPanelOpensClosesAndDropsInPlay() {
+	public void RemoveAdsPanelOpensClosesAndDropsInPlayWithTheMenu() {
 		Open(600, 800);
 		Transform panel = Find<RestoreAndRemove>().transform;
 		Program.Command("tap 200 590");
@@ -304,6 +296,7 @@ public class GameTests {
 		Program.Command("tap 300 200");
 		Program.Command("wait 0.5");
 		Assert.True(panel.position.y < -20);
+		Assert.True(Find<Buttonsmenu>().transform.position.y < -10);
 	}
 
 	[Fact]
