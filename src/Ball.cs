@@ -32,6 +32,7 @@ public class Ball : MonoBehaviour {
 	public bool sound;
 	private bool auxSound;
 	private bool auxSoundHighScore;
+	private int oldBest;
 
 	private int colorchangeint;
 	private bool colorchangebool;
@@ -56,6 +57,7 @@ public class Ball : MonoBehaviour {
 
 		auxSound = true;
 		auxSoundHighScore = true;
+		oldBest = PlayerPrefs.GetInt ("best");
 		scor.fontSize = (int)(Screen.width * 0.1f);
 
 		colorchangebool = false;
@@ -137,6 +139,15 @@ public class Ball : MonoBehaviour {
 			auxSound = false;
 		}
 		
+		// Score stays on a multiple of 50 for many frames; colorchangeint lets this fire on the
+		// first of them only, before the step below moves it on.
+		if (Score % 50 == 0 && Score > 5 && Score >= colorchangeint) {
+			Sounds.playColor = true;
+
+			Tranzistor = 0.0f;
+
+		}
+
 		// colorchangeint moves in steps of 50 (50, 100, ...), so this fires once per threshold
 		// even when a diamond jumps over the exact value.
 		if (Score >= colorchangeint) {
@@ -146,11 +157,11 @@ public class Ball : MonoBehaviour {
 		}
 
 		// The best score is written live during the run. The high-score sound waits for Phase 3
-		// and plays at most once.
+		// and plays at most once, when the run beat the best that it started with.
 		if (Score >= PlayerPrefs.GetInt("best")) {
 			PlayerPrefs.SetInt("best", Score);
 		
-			if (auxSoundHighScore && Phase == 3) {
+			if (auxSoundHighScore && Phase == 3 && Score > oldBest) {
 				Sounds.playHighScore = true;
 				auxSoundHighScore = false;
 			}

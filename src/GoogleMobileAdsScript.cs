@@ -67,6 +67,11 @@ public class GoogleMobileAdsScript : MonoBehaviour {
 	public void RequestInterstitial() {
 		string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 
+		// Release the previous interstitial before a new one replaces it.
+		if (interstitial != null) {
+			interstitial.Destroy();
+		}
+
 		// Initialize an InterstitialAd.
 		interstitial = new InterstitialAd(adUnitId);
 		// Register for ad events.

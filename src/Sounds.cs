@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Plays one-shot sounds that other scripts request by setting a static flag. A flag is cleared
-/// only after it plays.
+/// when it plays, or at once while sound is off.
 /// </summary>
 public class Sounds : MonoBehaviour {
 	
@@ -39,8 +39,8 @@ public class Sounds : MonoBehaviour {
 	
 
 	void Update () {
-		// When sound is off, set flags are neither played nor cleared, so they pile up and play
-		// together once sound is turned back on.
+		// When sound is off, set flags are cleared unplayed, so none plays late once sound is
+		// turned back on.
 		if (PlayerPrefs.GetInt ("Sound") == 0) {
 			if(playSwipe){
 				Sursa1.Play ();
@@ -72,6 +72,8 @@ public class Sounds : MonoBehaviour {
 				playDiamond = false;
 			}
 
+		} else {
+			playSwipe = playButton = playGameOver = playHighScore = playColor = playDiamond = false;
 		}
 	}
 }

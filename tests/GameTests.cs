@@ -311,7 +311,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void SoundsLoadTheirClipsPlayOnceAndWaitWhileSoundIsOff() {
+	public void SoundsLoadTheirClipsPlayOnceAndDropWhileSoundIsOff() {
 		Open();
 		Sounds sounds = Find<Sounds>();
 		AudioSource[] sources = { sounds.Sursa1, sounds.Sursa2, sounds.Sursa3, sounds.Sursa4, sounds.Sursa5, sounds.Sursa6 };

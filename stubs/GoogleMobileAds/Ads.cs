@@ -75,6 +75,15 @@ namespace GoogleMobileAds.Api {
 			AdLoaded?.Invoke(this, EventArgs.Empty);
 		}
 
+		/// <summary>
+		/// Releases the ad: it is no longer loaded and its handlers are dropped.
+		/// </summary>
+		public void Destroy() {
+			loaded = false;
+			AdLoaded = AdOpened = AdClosing = AdClosed = AdLeftApplication = null;
+			AdFailedToLoad = null;
+		}
+
 		protected void OpenAndClose() {
 			AdOpened?.Invoke(this, EventArgs.Empty);
 			AdClosing?.Invoke(this, EventArgs.Empty);
