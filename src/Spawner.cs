@@ -37,8 +37,8 @@ public class Spawner : MonoBehaviour {
 	}
 
 	void AddX() {
-		GameObject gameObject1 = (GameObject)Instantiate (Cub, transform.position, transform.rotation);
-		Block block = gameObject1.GetComponent<Block>();
+		GameObject tile = (GameObject)Instantiate (Cub, transform.position, transform.rotation);
+		Block block = tile.GetComponent<Block>();
 		block.direct = 1;
 		block.spawner = this;
 
@@ -51,8 +51,8 @@ public class Spawner : MonoBehaviour {
 	}
 
 	void AddZ() {
-		GameObject gameObject1 = (GameObject)Instantiate (Cub, transform.position, transform.rotation);
-		Block block = gameObject1.GetComponent<Block>();
+		GameObject tile = (GameObject)Instantiate (Cub, transform.position, transform.rotation);
+		Block block = tile.GetComponent<Block>();
 		block.direct = -1;
 		block.spawner = this;
 		
