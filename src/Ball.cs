@@ -203,8 +203,8 @@ public class Ball : MonoBehaviour {
 			
 			// The first layout is used only for aspect ratios near 0.75 (3:4); every other screen
 			// uses the layout in the else branch.
-			if (((float)Screen.width/(float)Screen.height) > 0.74f &&
-				((float)Screen.width/(float)Screen.height) < 0.76f) {
+			if (((float)Screen.width/Screen.height) > 0.74f &&
+				((float)Screen.width/Screen.height) < 0.76f) {
 
 				if (GUI.Button (new Rect (Screen.width*0.13f, Screen.height*0.66f, Screen.width*0.1f, Screen.width*0.1f), "", GUIStyle.none)) {
 						Sounds.playButton = true;
